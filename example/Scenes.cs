@@ -319,7 +319,7 @@ public static class Scenes
         Box<BoxCollider2D>(Obj("Destroy Plane", null, -13, 3.5f, tag: "DestroyPlane"), 1, 4);
         Box<BoxCollider2D>(Obj("Zen Plane", null, 13, 3.5f, tag: "ZenPlane"), 1, 4);
 
-        var bomber = Obj("Bomber", null, 400, 5.5f);
+        var bomber = Obj("Bomber", null, 1000, 5.5f);
         Sprite(bomber);
         Body(bomber, true);
         Box<BoxCollider2D>(bomber, 2, 0.6f);

@@ -20,10 +20,10 @@ public static class Play
     }
 
     // Home, the campaign's mission list, then level n (1-20) through the loading screen.
-    public static void Level(int n)
+    public static string Level(int n)
     {
         Home();
-        Run("click UI_Home.Campaign", n > 10 ? "click UI_Home.Banel_Mission_Jet" : "click UI_Home.Banel_Mission_Bassic",
+        return Run("click UI_Home.Campaign", n > 10 ? "click UI_Home.Banel_Mission_Jet" : "click UI_Home.Banel_Mission_Bassic",
             "click UI_Home.LoadLevel_" + n, "wait 0.3");
     }
 
