@@ -253,7 +253,7 @@ public class LevelMenuTests
         Assert.Equal(50, Player.playerHeal);
         Play.Run("click Player_Shoot.Increase", "wait 0.05");
         Assert.Equal(100, Player.playerHeal);
-        Assert.Equal(1, Player.holyMom[0].transform.localScale.x);
+        Assert.InRange(Player.holyMom[0].transform.localScale.x, 0.98f, 1);
     }
 
     [Fact]

@@ -15,6 +15,8 @@ public static class Play
     {
         PlayerPrefs.DeleteAll();
         UI_Home.showScreen = 0;
+        UI_Home.currentLever_Basic = UI_Home.currentLever_Jet = 1;
+        Input.SetMouse(0, 0, false);
         Time.timeScale = 1;
         Engine.Open("Home");
     }
@@ -40,6 +42,13 @@ public static class Play
     // Aims at screen pixel x y, holds the button for the power, fires and lets the shell fly.
     public static string Shoot(float x, float y, float hold, float flight = 2) =>
         Run($"press {x} {y}", $"wait {hold}", "release", $"wait {flight}");
+
+    // Runs frames until the condition holds, for at most the given seconds.
+    public static void Until(Func<bool> condition, float seconds = 3)
+    {
+        for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Frame();
+        Assert.True(condition());
+    }
 
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 

@@ -57,6 +57,7 @@ namespace UnityEngine
             Physics2D.Reset();
             loading = null;
             sceneToLoad = -1;
+            fixedTime = 0;
             Application.loadedLevel = index;
             building = true;
             scenes[index].build();
