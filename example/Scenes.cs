@@ -354,7 +354,7 @@ public static class Scenes
         character.AddComponent<Fighter>();
         character.AddComponent<Alive>();
         character.AddComponent<Hero>();
-        character.AddComponent<Colorable>();
+        character.AddComponent<Colorable>().enabled = false;
         return character;
     }
 }

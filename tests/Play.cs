@@ -16,9 +16,14 @@ public static class Play
         PlayerPrefs.DeleteAll();
         UI_Home.showScreen = 0;
         UI_Home.currentLever_Basic = UI_Home.currentLever_Jet = 1;
-        Input.SetMouse(0, 0, false);
         Time.timeScale = 1;
-        Engine.Open("Home");
+        Open("Home");
+    }
+
+    public static void Open(string scene)
+    {
+        Input.SetMouse(0, 0, false);
+        Engine.Open(scene);
     }
 
     // Home, the campaign's mission list, then level n (1-20) through the loading screen.

@@ -149,7 +149,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

@@ -215,7 +215,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Quaternion localRotation { get => localRotationValue; set => localRotationValue = value.Normalized(); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays)

@@ -5,8 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1 }
 
     public class Rigidbody2D : Component
     {
@@ -128,7 +127,6 @@ namespace UnityEngine
                 if (body == null || body.isKinematic || !go.activeInHierarchy) continue;
                 body.velocity = new Vector2(body.velocity.x, body.velocity.y + gravity.y * body.gravityScale * dt);
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) body.velocity.x = 0;
-                if ((body.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) body.velocity.y = 0;
                 go.transform.position += (Vector3)body.velocity * dt;
                 // A solid body falling onto a solid collider without a moving body rests on top of it.
                 foreach (var own in colliders)
