@@ -16,13 +16,14 @@ public static class Play
         PlayerPrefs.DeleteAll();
         UI_Home.showScreen = 0;
         UI_Home.currentLever_Basic = UI_Home.currentLever_Jet = 1;
-        Time.timeScale = 1;
         Open("Home");
     }
 
+    // A scene opened as the program starts it.
     public static void Open(string scene)
     {
         Input.SetMouse(0, 0, false);
+        Time.timeScale = 1;
         Engine.Open(scene);
     }
 
