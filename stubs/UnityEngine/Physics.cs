@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1;
         public RigidbodyConstraints2D constraints;
         bool kinematic;
 
@@ -125,7 +124,7 @@ namespace UnityEngine
             {
                 var body = go.GetComponent<Rigidbody2D>();
                 if (body == null || body.isKinematic || !go.activeInHierarchy) continue;
-                body.velocity = new Vector2(body.velocity.x, body.velocity.y + gravity.y * body.gravityScale * dt);
+                body.velocity = new Vector2(body.velocity.x, body.velocity.y + gravity.y * dt);
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) body.velocity.x = 0;
                 go.transform.position += (Vector3)body.velocity * dt;
                 // A solid body falling onto a solid collider without a moving body rests on top of it.
