@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: sprites, sounds and animators as named placeholders; sounds are
-// printed as they play.
+// printed as they play and stop.
 using System;
 
 namespace UnityEngine
@@ -40,7 +40,7 @@ namespace UnityEngine
             if (playOnAwake) Play();
         }
 
-        void OnDisable() => playing = false;
+        void OnDisable() => Stop();
 
         public void Play()
         {
@@ -49,8 +49,13 @@ namespace UnityEngine
             Console.WriteLine("[sound] " + clip?.name + " plays");
         }
 
-        public void Stop() => playing = false;
-        public void Pause() => playing = false;
+        public void Stop()
+        {
+            if (playing) Console.WriteLine("[sound] " + clip?.name + " stops");
+            playing = false;
+        }
+
+        public void Pause() => Stop();
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1) =>
             Console.WriteLine("[sound] " + clip?.name);
