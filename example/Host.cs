@@ -25,14 +25,16 @@ public static class Host
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-    // What a UI button does: calls the public method on the active object holding the script.
+    // What a UI button does: calls the public method on the active object holding the script, and
+    // prints what it returns, if anything.
     static void Click(string target)
     {
         string[] parts = target.Split('.');
         Type type = typeof(UI_Home).Assembly.GetType(parts[0]);
         var script = typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(type).Invoke(null, null);
         if (script == null) { Console.WriteLine("nothing active holds " + parts[0]); return; }
-        type.GetMethod(parts[1]).Invoke(script, null);
+        object answer = type.GetMethod(parts[1]).Invoke(script, null);
+        if (answer != null) Console.WriteLine(answer);
         Engine.Frame();
     }
 
@@ -55,6 +57,8 @@ public static class Host
                 if (sprite.color.g != 1 || sprite.color.r != 1) screen.Append($" color={sprite.color}");
                 if (!sprite.enabled) screen.Append(" hidden");
             }
+            if (go.GetComponent<Alive>() is Alive alive) screen.Append($"  health={alive.health}");
+            if (go.GetComponent<Animator>()?.lastTrigger is string trigger) screen.Append($"  trigger={trigger}");
             screen.AppendLine();
         }
         return screen.ToString();

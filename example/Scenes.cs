@@ -108,16 +108,17 @@ public static class Scenes
         ui.starOnline = new GameObject[60];
         ui.banel_MissionBassic = Obj("Mission Basic", canvas, active: false);
         ui.banel_UnLockMisBasic = new GameObject[10];
-        ui.banel_Lock_MisBasic = new GameObject[10];
+        ui.banel_Lock_MisBasic = new GameObject[9];
         ui.banel_MissionJet = Obj("Mission Jet", canvas, active: false);
         ui.banel_UnLockMisJet = new GameObject[10];
-        ui.banel_Lock_MisJet = new GameObject[10];
+        ui.banel_Lock_MisJet = new GameObject[9];
         for (int n = 0; n < 10; n++)
         {
             ui.banel_UnLockMisBasic[n] = Obj("Level " + (n + 1), ui.banel_MissionBassic, active: false);
-            ui.banel_Lock_MisBasic[n] = Obj("Lock " + (n + 1), ui.banel_MissionBassic);
             ui.banel_UnLockMisJet[n] = Obj("Level " + (n + 11), ui.banel_MissionJet, active: false);
-            ui.banel_Lock_MisJet[n] = Obj("Lock " + (n + 11), ui.banel_MissionJet);
+            // Unlocking level J hides lock J - 1, so lock n covers level n + 2; level 1 has none.
+            if (n < 9) ui.banel_Lock_MisBasic[n] = Obj("Lock " + (n + 2), ui.banel_MissionBassic);
+            if (n < 9) ui.banel_Lock_MisJet[n] = Obj("Lock " + (n + 12), ui.banel_MissionJet);
             for (int s = 0; s < 3; s++)
             {
                 ui.starOnline[3 * n + s] = Obj("Star " + (s + 1), ui.banel_UnLockMisBasic[n], active: false);
@@ -166,7 +167,7 @@ public static class Scenes
         Box<BoxCollider2D>(ground, 24, 1, false);
         Box<BoxCollider2D>(Obj("Left Edge", null, -11.5f, -4.5f, tag: "Check_giat_Left"), 1, 2);
         Box<BoxCollider2D>(Obj("Right Edge", null, 11.5f, -4.5f, tag: "Check_giat_Right"), 1, 2);
-        Box<BoxCollider2D>(Obj("Rotation Marker", null, -7.9f, -3f, tag: "Check_Rotation_Tank"), 0.8f, 0.4f);
+        Box<BoxCollider2D>(Obj("Rotation Marker", null, -8.3f, -3f, tag: "Check_Rotation_Tank"), 0.2f, 0.4f);
         Player(canvas, game.banel_MissonComplet);
 
         Enemy("Enemy 1", 5, "Bullet_Enemy", true);

@@ -77,8 +77,8 @@ public class HomeTests
         string screen = Play.Screen;
         Assert.Contains("Mission Basic/Level 3\n", screen);
         Assert.DoesNotContain("Mission Basic/Level 4\n", screen);
-        Assert.DoesNotContain("Mission Basic/Lock 2\n", screen);
-        Assert.Contains("Mission Basic/Lock 3\n", screen);
+        Assert.DoesNotContain("Mission Basic/Lock 3\n", screen);
+        Assert.Contains("Mission Basic/Lock 4\n", screen);
         Assert.Contains("Level 1/Star 3\n", screen);
         Assert.Contains("Level 2/Star 1\n", screen);
         Assert.DoesNotContain("Level 2/Star 2\n", screen);

@@ -115,15 +115,21 @@ public class ObjectTests
     [Fact]
     public void TheMarkerLetsTheTankTurnOverWhenTheGunPassesUpright()
     {
+        // A slow drag over the top, on a circle round the gun's pivot (screen 166 148).
+        void DragOverTheTop()
+        {
+            for (int a = 60; a <= 132; a += 4)
+                Play.Run($"press {166 + 180 * System.Math.Cos(a * System.Math.PI / 180):0} {148 + 180 * System.Math.Sin(a * System.Math.PI / 180):0}", "wait 0.2");
+        }
         Play.Level(1);
-        Play.Run("press 100 790", "wait 0.3");
+        DragOverTheTop();
         Assert.Equal(-1, Player.transform.localScale.x);
         Assert.Equal(-1, Player.nongSung.transform.localScale.y);
 
         Play.Level(1);
         Play.Get("Rotation Marker").SetActive(false);
-        Play.Run("press 100 790", "wait 0.3");
-        Assert.Equal(1, Player.nongSung.transform.localScale.y);
+        DragOverTheTop();
+        Assert.Equal(1, Player.transform.localScale.x);
     }
 
     [Fact]
