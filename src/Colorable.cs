@@ -30,7 +30,7 @@ public class Colorable : MonoBehaviour
 		if(t < 1f)
 		{
 			float c = blinkCurve.Evaluate(t);
-			Color newColor = Color.black;
+			Color newColor = Color.white;
 
 			if(redColor)
 				newColor = new Color(1,1-c,1-c);

@@ -109,7 +109,7 @@ public class Game_Manager_Level : MonoBehaviour
             audi_Game.enabled = false;
         }
 
-        if (UI_Home.music_On == 1 && !you_Win)
+        if (UI_Home.music_On == 1 && !you_Win && !player_Shoot.playerDie && player_Shoot.valueBullet != 0)
         {
             audi_Game.enabled = true;
         }

@@ -41,8 +41,8 @@ public class JetEnemy : MonoBehaviour
         {
             timer += Time.deltaTime;
         }
-        //revival
-        if(timer >= 0.2f && timer <= 0.3f)
+        //revival; a long frame that steps past the window still revives the jet once
+        if(timer >= 0.2f && timer - Time.deltaTime <= 0.3f)
         {
             transform.position = point1.position;
             moveX = -1;

@@ -264,6 +264,7 @@ public class Player_Shoot : MonoBehaviour {
 						 Quaternion rotationToB = Quaternion.LookRotation (-(pos - nongSung.transform.position) * 300, nongSung.transform.TransformDirection (Vector3.up));
 						nongSung.transform.localRotation =  new Quaternion(0,0 ,rotationToB.z, rotationToB.w);
 						bullet.transform.position = posShoot.transform.position;
+						anguler = Vector3.Angle(posShoot.transform.position - nongSung.transform.position, Vector3.up);
 						if(!tankRotationClip.isPlaying && anguler_fame < anguler && UI_Home.sound_On == 1){
 							tankRotationClip.Play();
 						}

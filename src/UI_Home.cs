@@ -75,7 +75,7 @@ public class UI_Home : MonoBehaviour
         if (sound_On == 0)
         {
             sound_On = 1;
-            PlayerPrefs.SetInt("Sound", music_On);
+            PlayerPrefs.SetInt("Sound", sound_On);
         }
 
         // Reads back what is now stored, so the icons below match the saved state rather than the

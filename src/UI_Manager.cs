@@ -107,6 +107,7 @@ public class UI_Manager : MonoBehaviour
             AudioSource.PlayClipAtPoint(clickAudi, Camera.main.transform.position);
 
         player_Shoot.pauGame = true;
+        buttonAnroind = false;
 
         buttonPause.SetActive(false);
 
@@ -117,7 +118,9 @@ public class UI_Manager : MonoBehaviour
         AdsControl.Instance.showAds();
 
         // timeScale is set to 0 only after a short delay. Scaled time stops once it is 0, so
-        // anything that waits on it, this coroutine included, would stall.
+        // anything that waits on it, this coroutine included, would stall. A panel close still
+        // pending from a quick resume is dropped first.
+        StopAllCoroutines();
         StartCoroutine(WaitTime(0.1f)); // Time.time ko Go Duoc
     }
 
@@ -135,11 +138,14 @@ public class UI_Manager : MonoBehaviour
             AudioSource.PlayClipAtPoint(clickAudi, Camera.main.transform.position);
 
         player_Shoot.pauGame = true;
+        buttonAnroind = true;
 
         banelSetting.SetActive(false);
 
         // Time resumes before the close coroutine starts, because WaitForSeconds counts scaled
-        // time and would never finish at timeScale 0.
+        // time and would never finish at timeScale 0. A pause still waiting to stop time is
+        // dropped, so it cannot freeze the game after this resume.
+        StopAllCoroutines();
         Time.timeScale = 1;
 
         // pauGame stays true until the panel has closed. The countdown in Update does not run

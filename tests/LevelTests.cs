@@ -199,6 +199,8 @@ public class LevelMenuTests
         Assert.True(Play.Shown("Pause Panel") && Time.timeScale == 0);
         Play.Run("key Escape", "wait 0.2");
         Assert.True(!Play.Shown("Pause Panel") && Time.timeScale == 1);
+        Play.Run("click UI_Manager.PauseGame", "wait 0.2", "key Escape", "wait 0.2");
+        Assert.True(!Play.Shown("Pause Panel") && Time.timeScale == 1);
 
         Play.Shoot(406, 388, 0.5f, 0.1f);
         Play.Run("click UI_Manager.RestartGame", "wait 0.1");

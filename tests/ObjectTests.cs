@@ -135,14 +135,14 @@ public class ObjectTests
     [Fact]
     public void EyesBlinkEveryTwoToFiveSeconds()
     {
-        Play.Level(1);
+        Play.Open("Level01");
         var eye = Play.Get("Left Eye").GetComponent<SpriteRenderer>();
         var closings = new System.Collections.Generic.List<float>();
         bool closed = false;
         for (int frame = 0; frame < 12 * 60; frame++)
         {
             Engine.Frame();
-            if (eye.sprite.name == "eye closed" && !closed) closings.Add(frame / 60f);
+            if (eye.sprite.name == "eye closed" && !closed) closings.Add((frame + 1) / 60f);
             closed = eye.sprite.name == "eye closed";
         }
         Assert.True(closings.Count >= 2);

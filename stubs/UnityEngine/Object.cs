@@ -178,6 +178,11 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true;
+        }
+
         public static void print(object message) => Debug.Log(message);
     }
 
