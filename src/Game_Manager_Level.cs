@@ -47,7 +47,7 @@ public class Game_Manager_Level : MonoBehaviour
         outGame = false;
         LeverUp = false;
         playSound = false;
-        audi_Game = GetComponent<AudioSource>() as AudioSource;
+        audi_Game = GetComponent<AudioSource>();
 
         // The time limit applies only to jet levels. timeFirst keeps the starting value so the
         // percentage of time left can be worked out later.

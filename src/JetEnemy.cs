@@ -19,7 +19,6 @@ public class JetEnemy : MonoBehaviour
     private bool check = true;
     CuuTro cuuTro;
     private float timer;
-    private float unusedValue;
 
     private CircleCollider2D circleCol;
     void Start()
@@ -56,7 +55,7 @@ public class JetEnemy : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyRevival;
         }
         //Limit rotation
-        transform.localScale = Vector2.Scale(new Vector2((float)moveX*-1, 1), new Vector2(1, 1));
+        transform.localScale = Vector2.Scale(new Vector2(moveX*-1, 1), new Vector2(1, 1));
     }
 
     private void OnTriggerStay2D(Collider2D col)
