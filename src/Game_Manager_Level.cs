@@ -136,9 +136,9 @@ public class Game_Manager_Level : MonoBehaviour
                     // DivideByZeroException here.
                     percent_bulletPlayer_last = player_Shoot.valueBullet * 100 / bulletPlayer_First;
                     // This branch runs only when the level just finished is the newest unlocked
-                    // one (currentLever_Basic - 1 equals i). It writes stars unconditionally and
-                    // unlocks the next level; replays go to the else branch.
-                    if (UI_Home.i<=10&& (UI_Home.currentLever_Basic - 1) == UI_Home.i && UI_Home.level_Basic_isOpen && !outGame)
+                    // one (currentLever_Basic - 1 equals unlockedLevel_Basic). It writes stars
+                    // unconditionally and unlocks the next level; replays go to the else branch.
+                    if (UI_Home.unlockedLevel_Basic<=10&& (UI_Home.currentLever_Basic - 1) == UI_Home.unlockedLevel_Basic && UI_Home.level_Basic_isOpen && !outGame)
                     {
 
                         // The checks are not exclusive. With zero bullets the percent is 0, so
@@ -147,34 +147,34 @@ public class Game_Manager_Level : MonoBehaviour
                         if (player_Shoot.valueBullet == 0)
                         {
                             count_Star = 1;
-                            PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt((UI_Home.unlockedLevel_Basic + 1).ToString(), count_Star);
                             Value_Coin = 10;
                         }
 
                         if (percent_bulletPlayer_last <= 15 && player_Shoot.valueBullet > 0)
                         {
                             count_Star = 1;
-                            PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt((UI_Home.unlockedLevel_Basic + 1).ToString(), count_Star);
                             Value_Coin = 20;
                         }
                         if (percent_bulletPlayer_last <= 49 && percent_bulletPlayer_last > 15)
                         {
                             count_Star = 2;
-                            PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt((UI_Home.unlockedLevel_Basic + 1).ToString(), count_Star);
                             Value_Coin = 60;
                         }
                         if (percent_bulletPlayer_last > 49)
                         {
                             count_Star = 3;
-                            PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt((UI_Home.unlockedLevel_Basic + 1).ToString(), count_Star);
                             Value_Coin = 100;
                         }
-                        // Progress stops at level 10, so i and currentLever_Basic never move past
-                        // it here.
+                        // Progress stops at level 10, so unlockedLevel_Basic and
+                        // currentLever_Basic never move past it here.
                         if (UI_Home.currentLever_Basic < 10)
                         {
-                            UI_Home.i++;
-                            PlayerPrefs.SetInt("Level_Remember_Bassic1", UI_Home.i);
+                            UI_Home.unlockedLevel_Basic++;
+                            PlayerPrefs.SetInt("Level_Remember_Bassic1", UI_Home.unlockedLevel_Basic);
                             UI_Home.currentLever_Basic++;
                         }
 
@@ -225,37 +225,37 @@ public class Game_Manager_Level : MonoBehaviour
                     percent_time_last = uI_Manager.timer2 * 100 / timeFirst;
                     // Jet levels use the same first-clear and replay rules as basic levels. Star
                     // keys are prefixed with "jet" so they stay apart from basic-level keys.
-                    if (UI_Home.e<=10&& (UI_Home.currentLever_Jet - 1) == UI_Home.e && UI_Home.level_Jet_isOpen && !outGame)
+                    if (UI_Home.unlockedLevel_Jet<=10&& (UI_Home.currentLever_Jet - 1) == UI_Home.unlockedLevel_Jet && UI_Home.level_Jet_isOpen && !outGame)
                     {
                         if (player_Shoot.valueBullet == 0)
                         {
                             count_Star = 1;
-                            PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt("jet" + (UI_Home.unlockedLevel_Jet + 1).ToString(), count_Star);
                             Value_Coin = 10;
                         }
 
                         if (percent_time_last <= 20 && player_Shoot.valueBullet > 0)
                         {
                             count_Star = 1;
-                            PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt("jet" + (UI_Home.unlockedLevel_Jet + 1).ToString(), count_Star);
                             Value_Coin = 20;
                         }
                         if (percent_time_last <= 60 && percent_time_last > 20)
                         {
                             count_Star = 2;
-                            PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt("jet" + (UI_Home.unlockedLevel_Jet + 1).ToString(), count_Star);
                             Value_Coin = 60;
                         }
                         if (percent_time_last > 60)
                         {
                             count_Star = 3;
-                            PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                            PlayerPrefs.SetInt("jet" + (UI_Home.unlockedLevel_Jet + 1).ToString(), count_Star);
                             Value_Coin = 100;
                         }
                         if (UI_Home.currentLever_Jet < 10)
                         {
-                            UI_Home.e++;
-                            PlayerPrefs.SetInt("Level_Remember_Jet", UI_Home.e);
+                            UI_Home.unlockedLevel_Jet++;
+                            PlayerPrefs.SetInt("Level_Remember_Jet", UI_Home.unlockedLevel_Jet);
                             UI_Home.currentLever_Jet++;
                             
                        }

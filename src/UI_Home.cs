@@ -38,8 +38,8 @@ public class UI_Home : MonoBehaviour
     public AudioSource musicBackGrornd;
 
     // ======== Save Game
-    public static int i;
-    public static int e;
+    public static int unlockedLevel_Basic;
+    public static int unlockedLevel_Jet;
 
     public static bool level_Basic_isOpen;
     public static bool level_Jet_isOpen;
@@ -115,16 +115,17 @@ public class UI_Home : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // i and e are the highest unlocked level index, counting from 0, for the basic and jet
-        // campaigns. A missing key gives 0, which still unlocks the first level.
-        i = PlayerPrefs.GetInt("Level_Remember_Bassic1");
-        e = PlayerPrefs.GetInt("Level_Remember_Jet");
+        // unlockedLevel_Basic and unlockedLevel_Jet are the highest unlocked level index, counting
+        // from 0, for the basic and jet campaigns. A missing key gives 0, which still unlocks the
+        // first level.
+        unlockedLevel_Basic = PlayerPrefs.GetInt("Level_Remember_Bassic1");
+        unlockedLevel_Jet = PlayerPrefs.GetInt("Level_Remember_Jet");
 
         int c = 0;
         int d = 0;
-        // The loop is inclusive, so i = 2 unlocks panels 0, 1 and 2. banel_UnLockMisBasic must
-        // hold at least i + 1 entries.
-        for (int J = 0; J <= i; J++)
+        // The loop is inclusive, so unlockedLevel_Basic = 2 unlocks panels 0, 1 and 2.
+        // banel_UnLockMisBasic must hold at least unlockedLevel_Basic + 1 entries.
+        for (int J = 0; J <= unlockedLevel_Basic; J++)
         {
             // Each level owns three consecutive star slots. Level J starts at 3 * J, so J = 2 uses
             // starOnline[6..8].
@@ -149,7 +150,7 @@ public class UI_Home : MonoBehaviour
         // Z. For example, Z = 1 uses starOnline[33..35].
         int gh = 30;
         int hg = 30;
-        for (int Z = 0; Z <= e; Z++)
+        for (int Z = 0; Z <= unlockedLevel_Jet; Z++)
         {
             gh = hg;
             hg = gh + 3;
