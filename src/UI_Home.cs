@@ -121,16 +121,16 @@ public class UI_Home : MonoBehaviour
         unlockedLevel_Basic = PlayerPrefs.GetInt("Level_Remember_Bassic1");
         unlockedLevel_Jet = PlayerPrefs.GetInt("Level_Remember_Jet");
 
-        int c = 0;
-        int d = 0;
+        int starSlot = 0;
+        int nextLevelSlot = 0;
         // The loop is inclusive, so unlockedLevel_Basic = 2 unlocks panels 0, 1 and 2.
         // banel_UnLockMisBasic must hold at least unlockedLevel_Basic + 1 entries.
         for (int J = 0; J <= unlockedLevel_Basic; J++)
         {
             // Each level owns three consecutive star slots. Level J starts at 3 * J, so J = 2 uses
             // starOnline[6..8].
-            c = d;
-            d = c + 3;
+            starSlot = nextLevelSlot;
+            nextLevelSlot = starSlot + 3;
             banel_UnLockMisBasic[J].SetActive(true);
 
             // Unlocking level J hides the lock of level J - 1, so each level's lock overlay is
@@ -139,29 +139,29 @@ public class UI_Home : MonoBehaviour
                 banel_Lock_MisBasic[J - 1].SetActive(false);
             // The star count for basic level J is stored under the key "J + 1", e.g. "3" for J =
             // 2. A count above 3 would spill into the next level's slots.
-            for (int lm = 1; lm <= PlayerPrefs.GetInt((J + 1).ToString()); lm++)
+            for (int star = 1; star <= PlayerPrefs.GetInt((J + 1).ToString()); star++)
             {
-                starOnline[c].SetActive(true);
-                c++;
+                starOnline[starSlot].SetActive(true);
+                starSlot++;
             }
         }
 
         // Jet stars follow the 30 basic slots (10 levels × 3), so jet level Z starts at 30 + 3 *
         // Z. For example, Z = 1 uses starOnline[33..35].
-        int gh = 30;
-        int hg = 30;
+        int starSlotJet = 30;
+        int nextLevelSlotJet = 30;
         for (int Z = 0; Z <= unlockedLevel_Jet; Z++)
         {
-            gh = hg;
-            hg = gh + 3;
+            starSlotJet = nextLevelSlotJet;
+            nextLevelSlotJet = starSlotJet + 3;
             banel_UnLockMisJet[Z].SetActive(true);
 
             if (Z > 0)
                 banel_Lock_MisJet[Z - 1].SetActive(false);
-            for (int tRt = 1; tRt <= PlayerPrefs.GetInt("jet" + (Z + 1).ToString()); tRt++)
+            for (int star = 1; star <= PlayerPrefs.GetInt("jet" + (Z + 1).ToString()); star++)
             {
-                starOnline[gh].SetActive(true);
-                gh++;
+                starOnline[starSlotJet].SetActive(true);
+                starSlotJet++;
             }
         }
 
