@@ -6,7 +6,7 @@ using UnityEngine;
 public class HolyMomEnemy : MonoBehaviour {
 	public GameObject holyMon;
 	Enemy enemy;
-	float a;
+	float healthLost;
 	public float b;
 
 	void Start () {
@@ -16,11 +16,11 @@ public class HolyMomEnemy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Drains at 0.15 per second, so a full bar empties in about 6.7 s.
-		if(enemy.currentHealth / 100 <= 1 - a){
-			a += Time.deltaTime * 0.15f;
+		if(enemy.currentHealth / 100 <= 1 - healthLost){
+			healthLost += Time.deltaTime * 0.15f;
 		}else{
-			a =  1 - enemy.currentHealth/100;
+			healthLost =  1 - enemy.currentHealth/100;
 		}
-		holyMon.transform.localScale = Vector2.Scale(new Vector2(1 - a, 1),new Vector2(1,1));
+		holyMon.transform.localScale = Vector2.Scale(new Vector2(1 - healthLost, 1),new Vector2(1,1));
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class HolyMomPlayer : MonoBehaviour {
 	public GameObject holyMon;
-	float a;
+	float healthLost;
 	private Player_Shoot player;
 	
 	void Start () {
@@ -14,11 +14,11 @@ public class HolyMomPlayer : MonoBehaviour {
 	
 	void Update () {
 		// Drains at 0.15 per second and snaps back immediately on healing.
-		if(player.playerHeal / 100 <= 1 - a){
-			a += Time.deltaTime * 0.15f;
+		if(player.playerHeal / 100 <= 1 - healthLost){
+			healthLost += Time.deltaTime * 0.15f;
 		}else{
-			a =  1 - player.playerHeal/100;
+			healthLost =  1 - player.playerHeal/100;
 		}
-		holyMon.transform.localScale = Vector2.Scale(new Vector2(1 - a, 1),new Vector2(1,1));
+		holyMon.transform.localScale = Vector2.Scale(new Vector2(1 - healthLost, 1),new Vector2(1,1));
 	}
 }

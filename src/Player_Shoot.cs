@@ -93,7 +93,7 @@ public class Player_Shoot : MonoBehaviour {
 	public bool youHere = true;
 	bool fisrt_Touch = true;
 	bool sacleBullet = true;
-	float a;
+	float healthLost;
 	private Player_Shoot player;
 	private PoolManager poolManager;
 	private int countEnemyAfter;
@@ -336,15 +336,15 @@ public class Player_Shoot : MonoBehaviour {
 					// A z scale of 0 or 1 is accepted because this script writes 0. The angle from
 					// straight up is truncated, e.g. 45.8 shows "45°".
 					if (transform.localScale == new Vector3 (1, 1, 0) ||transform.localScale == new Vector3 (1, 1, 1)) {
-						Vector3 vecockPosition = -(nongSung.transform.position - posShoot.transform.position);
-						float angle = Vector3.Angle(vecockPosition, Vector3.up);
+						Vector3 gunDirection = -(nongSung.transform.position - posShoot.transform.position);
+						float angle = Vector3.Angle(gunDirection, Vector3.up);
 						angle_Value.text = ((int)angle).ToString() + "°";
 					}
 					if(transform.localScale == new Vector3 (-1, 1, 0) || transform.localScale == new Vector3 (-1, 1, 1)){
 
-						Vector3 vecockPosition = -(nongSung.transform.position - posShoot.transform.position);
+						Vector3 gunDirection = -(nongSung.transform.position - posShoot.transform.position);
 						
-						float angle = Vector3.Angle(vecockPosition, Vector3.up);
+						float angle = Vector3.Angle(gunDirection, Vector3.up);
 						Debug.Log("GL: " + angle);
 						angle_Value.text = ((int)angle).ToString() + "°";
 						
@@ -459,15 +459,15 @@ else {
 				}
 			}
 		}
-		// a is the missing fraction the bar shows. It grows 1 per second toward the real loss and
-		// snaps back on healing. At 60 health the bar shrinks to 0.6 over about 0.4 s.
+		// healthLost is the missing fraction the bar shows. It grows 1 per second toward the real
+		// loss and snaps back on healing. At 60 health the bar shrinks to 0.6 over about 0.4 s.
 		if(!playerDie){
-			if(playerHeal / 100 <= 1 - a){
-				a += Time.deltaTime * 1.0f;
+			if(playerHeal / 100 <= 1 - healthLost){
+				healthLost += Time.deltaTime * 1.0f;
 			}else{
-				a =  1 - playerHeal/100;
+				healthLost =  1 - playerHeal/100;
 		}
-		holyMom[0].transform.localScale = Vector2.Scale(new Vector2(1 - a, 1),new Vector2(1, 1));
+		holyMom[0].transform.localScale = Vector2.Scale(new Vector2(1 - healthLost, 1),new Vector2(1, 1));
 		}
 	}
 
